@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class EventSystemChecker : MonoBehaviour 
+{
+	void Awake() 
+	{
+		// Creates an EventSystem only when the scene has none, so UI still receives input.
+		if (FindObjectOfType<EventSystem>()!= true) {
+
+			GameObject obj = new GameObject("EventSystem");
+			obj.AddComponent<EventSystem>();
+
+			StandaloneInputModule standalone = obj.AddComponent<StandaloneInputModule>();
+			standalone.forceModuleActive = true;
+		}
+	}	
+}
