@@ -214,8 +214,7 @@ namespace UnityEngine
         // The body is not rotated, so its own axes are the world's.
         public void AddRelativeTorque(Vector3 torque, ForceMode mode)
         {
-            var w = angularVelocity;
-            (w.x, w.y, w.z) = (w.x + torque.x * fixedDeltaTime, w.y + torque.y * fixedDeltaTime, w.z + torque.z * fixedDeltaTime);
+            var w = new Vector3(angularVelocity.x + torque.x * fixedDeltaTime, angularVelocity.y + torque.y * fixedDeltaTime, angularVelocity.z + torque.z * fixedDeltaTime);
             float scale = Math.Min(1, maxAngularVelocity / MathF.Sqrt(w.x * w.x + w.y * w.y + w.z * w.z));
             angularVelocity = new Vector3(w.x * scale, w.y * scale, w.z * scale);
         }
