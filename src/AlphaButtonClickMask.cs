@@ -35,15 +35,15 @@ public class AlphaButtonClickMask : MonoBehaviour, ICanvasRaycastFilter
     /// <param name="sp">Screen position.</param>
     /// <param name="eventCamera">Event Camera.</param>
     public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) {
-        Vector2 vector2;
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(_image.rectTransform, sp, eventCamera, out vector2);
+        Vector2 localPoint;
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(_image.rectTransform, sp, eventCamera, out localPoint);
 
         Vector2 pivot = _image.rectTransform.pivot;
 
         // The local point is relative to the pivot. Adding the pivot maps the rect to 0..1, e.g.
         // pivot 0.5, width 200, x -100 gives 0.
-        var x = pivot.x + (vector2.x / _image.rectTransform.rect.width);
-        var y = pivot.y + (vector2.y / _image.rectTransform.rect.height);
+        var x = pivot.x + (localPoint.x / _image.rectTransform.rect.width);
+        var y = pivot.y + (localPoint.y / _image.rectTransform.rect.height);
 
         // Offsets into the sprite's own area of a possibly shared texture, then normalises to
         // texture UV.
