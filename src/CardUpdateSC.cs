@@ -16,8 +16,8 @@ public class CardUpdateSC : MonoBehaviour {
 	void Update () {
 		cardDriverName.text = PlayerPrefs.GetString("PlayerName"); // Getting and updating values of player driver card from player Prefs.
 		cardTeamName.text = PlayerPrefs.GetString("TeamName");
-		cardGender.text = PlayerPrefs.GetString("Gender").ToString();
-		cardAge.text = PlayerPrefs.GetString("Age").ToString();
+		cardGender.text = PlayerPrefs.GetString("Gender");
+		cardAge.text = PlayerPrefs.GetString("Age");
 		// cardNationImages must follow the same nation index order as the stored "Nation" value.
 		// An index past its end throws.
 		cardNation.sprite = cardNationImages [PlayerPrefs.GetInt("Nation")];
