@@ -6,7 +6,7 @@ public class EventSystemChecker : MonoBehaviour
 	void Awake() 
 	{
 		// Creates an EventSystem only when the scene has none, so UI still receives input.
-		if (FindObjectOfType<EventSystem>()!= true) {
+		if (!FindObjectOfType<EventSystem>()) {
 
 			GameObject obj = new GameObject("EventSystem");
 			obj.AddComponent<EventSystem>();
