@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 /// <summary>
 /// Publishes off-road state through the PlayerPrefs key "OFFROAD" so other scripts can read it.

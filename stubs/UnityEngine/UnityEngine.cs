@@ -310,13 +310,3 @@ namespace UnityEngine.EventSystems
         public bool forceModuleActive;
     }
 }
-
-namespace UnityEngine.SceneManagement
-{
-    public static class SceneManager { }
-}
-
-namespace UnityEngine.SocialPlatforms
-{
-    public class Local { }
-}
